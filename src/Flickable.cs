@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+namespace Goon
+{
+    public class Flickable : MonoBehaviour
+    {
+        /// <summary>
+        /// It defaults to an empty lambda, so callers can invoke it without a null check.
+        /// </summary>
+        public Action<Vector2> Flick = (a) => { };
+    }
+}

@@ -1,0 +1,31 @@
+namespace Goon
+{
+	using UnityEngine;
+	
+	public class MonsterFullnessUI : GoonBehaviour 
+	{	
+		private dfSlicedSprite dfSprite;
+		
+		private void Awake()
+		{
+			base.Awake();
+			dfSprite = GetComponent<dfSlicedSprite>();
+		}
+		
+		private void OnEnable()
+		{
+			EventManager.Game.OnSheepEaten += UpdateFeedUI;
+		}
+		
+		private void OnDisable()
+		{
+			EventManager.Game.OnSheepEaten -= UpdateFeedUI;
+		}
+		
+		private void UpdateFeedUI()
+		{
+			// Cast to float so the division is not integer; 3 of 12 sheep gives 0.25.
+			dfSprite.FillAmount = GameManager.SheepFed/(float)GameManager.SheepRequiredForVictory;
+		}
+	}
+}

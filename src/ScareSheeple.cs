@@ -1,0 +1,9 @@
+using UnityEngine;
+public class ScareSheeple : MonoBehaviour
+{
+	void Start () {
+	}
+
+	void Update () {
+	}
+}

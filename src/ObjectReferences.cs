@@ -1,4 +1,5 @@
 // Own class of the game: shared references to the scene's managers and the current level's data.
+using System.Linq;
 using UnityEngine;
 using Goon.Prototype;
 
@@ -26,14 +27,14 @@ namespace Goon
 
 		/// <summary>
 		/// The monster of the scene: the object that carries its controller and walks the path.
-		/// Found on first use in each scene.
+		/// Found on first use in each scene, also while it waits inactive for the game to begin.
 		/// </summary>
 		public static MonsterController monster
 		{
 			get
 			{
 				if (monsterController == null) {
-					monsterController = Object.FindObjectOfType<MonsterController>();
+					monsterController = Resources.FindObjectsOfTypeAll<MonsterController>().FirstOrDefault();
 				}
 				return monsterController;
 			}

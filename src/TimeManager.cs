@@ -18,6 +18,7 @@ namespace Goon
 			{
 				if (paused) {
 					paused = false;
+					Time.timeScale = 1f;
 					EventManager.Time.OnResumed();
 				}
 			}
@@ -48,6 +49,8 @@ namespace Goon
 		public static void PauseGame()
 		{
 			Instance[0].paused = true;
+			// The engine's time stops too, so animation, physics and timed waits hold while paused.
+			Time.timeScale = 0f;
 			EventManager.Time.OnPaused();
 		}
 

@@ -175,6 +175,7 @@ public class dfGUIManager : MonoBehaviour
 	{
 		var go = (GameObject)Object.Instantiate(prefab);
 		go.transform.parent = transform;
+		go.SetActive(true);
 		return go.GetComponent<dfControl>();
 	}
 

@@ -19,6 +19,12 @@ namespace UnityEngine
 		public static void Box(Rect position, string text) { }
 	}
 
+	// Objects of every loaded scene, inactive ones too.
+	public static class Resources
+	{
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<T>(Object.FindObjectsOfType(typeof(T), true))); }
+	}
+
 	// The pointer, set by the host (EngineHost.Press / Drag / Release).
 	public static class Input
 	{

@@ -43,13 +43,15 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 
-		// Active objects only, as the engine does.
-		public static Object[] FindObjectsOfType(Type type)
+		// Active objects only, as the engine does; Resources.FindObjectsOfTypeAll takes inactive ones too.
+		public static Object[] FindObjectsOfType(Type type) { return FindObjectsOfType(type, false); }
+
+		internal static Object[] FindObjectsOfType(Type type, bool includeInactive)
 		{
 			var found = new List<Object>();
 			foreach (GameObject go in Loop.objects.ToList())
 			{
-				if (go.destroyed || !go.activeInHierarchy) continue;
+				if (go.destroyed || !(includeInactive || go.activeInHierarchy)) continue;
 				if (type.IsInstanceOfType(go)) found.Add(go);
 				foreach (Component c in go.components)
 					if (type.IsInstanceOfType(c)) found.Add(c);

@@ -93,8 +93,8 @@ namespace Goon {
 		private void OnHitMonster() { hitMonster = true; }
 
 		public void Scare() {
-			// Only sets the flag. Run is chosen at the next PlayLoco, which only OnEnable calls.
 			scaredNow = true;
+			PlayLoco();
 		}//Scare
 	}
 }

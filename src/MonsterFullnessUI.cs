@@ -15,11 +15,13 @@ namespace Goon
 		private void OnEnable()
 		{
 			EventManager.Game.OnSheepEaten += UpdateFeedUI;
+			EventManager.Game.OnGameReset += UpdateFeedUI;
 		}
 		
 		private void OnDisable()
 		{
 			EventManager.Game.OnSheepEaten -= UpdateFeedUI;
+			EventManager.Game.OnGameReset -= UpdateFeedUI;
 		}
 		
 		private void UpdateFeedUI()

@@ -68,6 +68,7 @@ namespace Goon.Prototype
 			sheepFeedGoal = sheepFeedGoalInitial;
 
 			maxTravelUnits = maxTravelUnitsInitial;
+			travelUnits = 0;
 		}
 
 		private void Update()

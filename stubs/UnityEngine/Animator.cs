@@ -125,6 +125,13 @@ namespace UnityEngine
 			times[layer] = 0f;
 		}
 
+		// A deactivated object's Animator starts over from its default states when it is active again.
+		internal void Restart()
+		{
+			triggers.Clear();
+			if (_controller != null) controller = _controller;
+		}
+
 		// Triggered transitions (the trigger is used up), time, events, root motion, end-of-state transitions.
 		internal void Advance(float dt)
 		{

@@ -13,6 +13,10 @@ namespace UnityEngine
 		// Builds the named scene in code; called by LoadScene and by Application.LoadLevel.
 		public static Action<string> SceneLoader;
 
+		// Whether the host has a scene of that name (is in the build); Application.LoadLevel keeps the current
+		// scene and logs an error for any other name.
+		public static Func<string, bool> HasScene;
+
 		// Where Debug.Log and played sounds are printed.
 		public static Action<string> Log = Console.WriteLine;
 
@@ -206,6 +210,7 @@ namespace UnityEngine
 				Disable(mb);
 				StopCoroutines(mb);
 			}
+			foreach (Animator an in go.components.OfType<Animator>()) an.Restart();
 			foreach (Transform child in go.transform.children.ToList())
 				if (child.gameObject.activeSelf) Deactivate(child.gameObject);
 		}
@@ -322,8 +327,12 @@ namespace UnityEngine
 			{
 				string name = levelToLoad;
 				levelToLoad = null;
-				UnloadScene();
-				Load(name);
+				if (!EngineHost.HasScene(name)) Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+				else
+				{
+					UnloadScene();
+					Load(name);
+				}
 			}
 		}
 

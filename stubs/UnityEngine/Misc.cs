@@ -50,7 +50,8 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName = "";
 
-		// At the end of this frame the scene is unloaded and the host's SceneLoader builds the named one.
+		// At the end of this frame the scene is unloaded and the host's SceneLoader builds the named one; a name
+		// the host has not (EngineHost.HasScene) logs an error and the scene stays.
 		public static void LoadLevel(string name) { Loop.levelToLoad = name; }
 	}
 

@@ -29,6 +29,7 @@ namespace Example
 		{
 			EngineHost.Log = Print;
 			EngineHost.SceneLoader = Build;
+			EngineHost.HasScene = Scenes.Contains;
 			EngineHost.LoadScene(scene);
 			EngineHost.Step(FrameTime);
 			Flush();
@@ -54,7 +55,7 @@ namespace Example
 					case "quit": return false;
 					case "wait": Wait(Number(words[1])); break;
 					case "tap": Tap(words[1]); break;
-					case "swipe": Swipe(words[1], Number(words[2]), Number(words[3])); break;
+					case "swipe": Swipe(string.Join(" ", words, 1, Math.Max(words.Length - 3, 1)), Number(words[Math.Max(words.Length, 4) - 2]), Number(words[Math.Max(words.Length, 4) - 1])); break;
 					case "click":
 						EngineHost.Click(Number(words[1]), Number(words[2]));
 						EngineHost.Step(FrameTime);
@@ -65,8 +66,9 @@ namespace Example
 						string name = line.Trim().Substring(5).Trim();
 						if (!Scenes.Contains(name)) Print("? no scene " + name);
 						else {
+							// The scene loads at the end of this frame; its scripts start in the next.
 							Application.LoadLevel(name);
-							EngineHost.Step(FrameTime);
+							Wait(2 * FrameTime);
 						}
 						break;
 					case "show": Show(); break;

@@ -17,7 +17,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 		public Component[] GetComponents(Type type) { return gameObject.GetComponents(type); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName, null); }
@@ -27,9 +26,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
 		// After Instantiate copied the fields: engine components give the copy its own running state.
 		internal virtual void OnCloned() { }
@@ -74,12 +70,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		public void StopCoroutine(Coroutine co) { if (co != null) co.stopped = true; }
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine co in Loop.coroutines)
-				if (co.routine == routine) co.stopped = true;
-		}
 		public void StopAllCoroutines() { Loop.StopCoroutines(this); }
 	}
 

@@ -42,7 +42,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { EngineHost.Log("[log] " + message); }
-		public static void LogWarning(object message) { EngineHost.Log("[warning] " + message); }
 		public static void LogError(object message) { EngineHost.Log("[error] " + message); }
 	}
 

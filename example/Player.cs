@@ -144,7 +144,6 @@ namespace Example
 			}
 			Vector2 from = ScreenPoint(go), to = from + new Vector2(dx, dy);
 			EngineHost.Press(go, from);
-			EngineHost.Drag(to);
 			EngineHost.Release(to);
 		}
 

@@ -70,24 +70,13 @@ namespace UnityEngine
 			Loop.Broadcast(go, "OnMouseDown");
 		}
 
-		// Moves the held pointer: OnMouseDrag to the pressed object.
-		public static void Drag(Vector2 screenPos)
-		{
-			Input.mousePosition = screenPos;
-			if (Loop.pressed) Loop.Broadcast(Loop.pressed, "OnMouseDrag");
-		}
-
-		// Lets go: OnMouseUp and OnMouseUpAsButton to the pressed object.
+		// Lets go: OnMouseUp to the pressed object.
 		public static void Release(Vector2 screenPos)
 		{
 			Input.mousePosition = screenPos;
 			GameObject go = Loop.pressed;
 			Loop.pressed = null;
-			if (go)
-			{
-				Loop.Broadcast(go, "OnMouseUp");
-				Loop.Broadcast(go, "OnMouseUpAsButton");
-			}
+			if (go) Loop.Broadcast(go, "OnMouseUp");
 		}
 
 		// A GUI click (GUI coordinates, top-left origin) for the next OnGUI pass.

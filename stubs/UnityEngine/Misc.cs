@@ -25,7 +25,7 @@ namespace UnityEngine
 		public static T[] FindObjectsOfTypeAll<T>() where T : Object { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<T>(Object.FindObjectsOfType(typeof(T), true))); }
 	}
 
-	// The pointer, set by the host (EngineHost.Press / Drag / Release).
+	// The pointer, set by the host (EngineHost.Press / Release).
 	public static class Input
 	{
 		public static Vector3 mousePosition;

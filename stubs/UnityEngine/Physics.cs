@@ -71,7 +71,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
@@ -117,24 +116,20 @@ namespace UnityEngine
 					now.Add((a, b));
 					if (!pairs.Contains((a, b))) entered.Add((a, b));
 				}
-			var exited = pairs.Where(p => !now.Contains(p) && colliders.Contains(p.Item1) && colliders.Contains(p.Item2)).ToList();
 			pairs = now;
-			foreach (var (a, b) in entered) Send(a, b, "Enter");
-			foreach (var (a, b) in exited) Send(a, b, "Exit");
+			foreach (var (a, b) in entered) Send(a, b);
 		}
 
-		static void Send(Collider a, Collider b, string phase)
+		static void Send(Collider a, Collider b)
 		{
 			if (a.isTrigger || b.isTrigger)
 			{
-				Loop.Broadcast(a.gameObject, "OnTrigger" + phase, typeof(Collider), b);
-				Loop.Broadcast(b.gameObject, "OnTrigger" + phase, typeof(Collider), a);
+				Loop.Broadcast(a.gameObject, "OnTriggerEnter", typeof(Collider), b);
+				Loop.Broadcast(b.gameObject, "OnTriggerEnter", typeof(Collider), a);
 				return;
 			}
-			Vector3 va = a.attachedRigidbody != null ? a.attachedRigidbody.velocity : Vector3.zero;
-			Vector3 vb = b.attachedRigidbody != null ? b.attachedRigidbody.velocity : Vector3.zero;
-			Loop.Broadcast(a.gameObject, "OnCollision" + phase, typeof(Collision), new Collision { collider = b, relativeVelocity = vb - va });
-			Loop.Broadcast(b.gameObject, "OnCollision" + phase, typeof(Collision), new Collision { collider = a, relativeVelocity = va - vb });
+			Loop.Broadcast(a.gameObject, "OnCollisionEnter", typeof(Collision), new Collision { collider = b });
+			Loop.Broadcast(b.gameObject, "OnCollisionEnter", typeof(Collision), new Collision { collider = a });
 		}
 
 		static bool Overlap(Collider a, Collider b)

@@ -32,5 +32,16 @@ namespace Goon
 		{
 			return new Vector3(vector.x, 0, vector.z);
 		}
+
+		/// <summary>
+		/// Takes a copy of the prefab from the game's PrefabPool (reused once the pool has it back) and puts
+		/// it under this GUI manager.
+		/// </summary>
+		public static dfControl AddPooledPrefab(this dfGUIManager manager, GameObject prefab)
+		{
+			GameObject go = ObjectReferences.PrefabPool.Add(prefab, Vector3.zero);
+			go.transform.parent = manager.transform;
+			return go.GetComponent<dfControl>();
+		}
 	}
 }

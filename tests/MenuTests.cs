@@ -158,7 +158,7 @@ namespace Tests
 			Run("tap Start", "wait 5");
 			GameManager.SheepFed++;
 			Run("wait 0.1");
-			var text = Find<dfLabel>("Floating Text(Clone)");
+			var text = FloatingText("50");
 			Transform monster = Find("Monster").transform;
 			Run("tap Pause");
 			float x = monster.position.x, opacity = text.Opacity;

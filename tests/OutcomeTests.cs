@@ -50,7 +50,8 @@ namespace Tests
 			string text = Run("wait 1.2", "show");
 			Assert.Contains("MONSTER_SWALLOWSHEEP", text);
 			Assert.Contains("Score \"50\"", text);
-			Assert.Contains("Floating Text(Clone) \"50\"", text);
+			var floating = FloatingText("50");
+			Assert.True(floating.IsShown);
 			Assert.Contains("Fullness [belly_bar] fill 0.13", text);
 			Assert.Contains("Combo \"COMBO!\"", text);
 			Assert.Equal(1, GameManager.SheepFed);
@@ -66,6 +67,12 @@ namespace Tests
 			Assert.Equal(Color.red, Find<SkinnedMeshRenderer>("Monster Body").material.GetColor("_Color"));
 			Assert.Equal(1.5f, Find<MonsterAnimation>("Monster").WalkSpeed, 2);
 			Assert.Equal(0.125f, Find<dfSlicedSprite>("Fullness").FillAmount, 3);
+
+			// The spent text is switched off and the pool hands it out for the next sheep.
+			Assert.False(floating.gameObject.activeSelf);
+			Feed("Sheep", 1);
+			Run("wait 1.2");
+			Assert.Same(floating, FloatingText("50"));
 		}
 
 		[Fact]
@@ -75,7 +82,7 @@ namespace Tests
 			Feed("Sheep", 2);
 			string text = Run("wait 1.2", "show");
 			Assert.Equal(150, ScoreKeeper.InGameScore);
-			Assert.Contains("Floating Text(Clone) \"100\"", text);
+			Assert.True(FloatingText("100").IsShown);
 			Assert.Contains("Combo Sprite [combo_x2]", text);
 			Assert.Contains("Fullness [belly_bar] fill 0.25", text);
 		}

@@ -61,6 +61,13 @@ namespace Tests
 			return Find(name).GetComponent<T>();
 		}
 
+		/// <summary>The active floating score text that shows the text, or null.</summary>
+		protected static dfLabel FloatingText(string text)
+		{
+			return EngineHost.Objects.Where(go => go.activeInHierarchy && go.GetComponent<FloatingText>() != null)
+				.Select(go => go.GetComponent<dfLabel>()).FirstOrDefault(label => label.Text == text);
+		}
+
 		public void Dispose()
 		{
 			EngineHost.Unload();

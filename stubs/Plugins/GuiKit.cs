@@ -170,15 +170,6 @@ public class dfGUIManager : MonoBehaviour
 {
 	public float PixelsPerUnit = 1;
 
-	// Instantiates the prefab under this manager and returns its control.
-	public dfControl AddPooledPrefab(GameObject prefab)
-	{
-		var go = (GameObject)Object.Instantiate(prefab);
-		go.transform.parent = transform;
-		go.SetActive(true);
-		return go.GetComponent<dfControl>();
-	}
-
 	// Plain projection with no camera: world x,y scaled by PixelsPerUnit around the screen centre;
 	// GUI y grows downward.
 	public Vector3 WorldPointToGUI(Vector3 worldPoint)

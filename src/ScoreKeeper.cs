@@ -148,8 +148,8 @@ namespace Goon
 			if (parTimeForCurrentStage > 0) {
 				// Elapsed time is rounded up to the next tenth of a second before it is subtracted
 				// from par. With par 60, time 42.31 and 10 points per second, that gives (60 -
-				// 42.4) * 10 = 176.
-				timeScore = (long)((parTimeForCurrentStage - Mathf.Ceil(time * 10) / 10) * scoreGainPerSecond);
+				// 42.4) * 10 = 176, rounded to the nearest point.
+				timeScore = Mathf.RoundToInt((parTimeForCurrentStage - Mathf.Ceil(time * 10) / 10) * scoreGainPerSecond);
 				// Finishing over par would give a negative bonus, so it is clamped to zero.
 				if (timeScore < 0) {
 					timeScore = 0;

@@ -1,4 +1,5 @@
-// Stand-in for the game engine (UnityEngine): legacy Animation - clips (art data the host adds with AddClip) played as timed states.
+// Stand-in for the game engine (UnityEngine): legacy Animation - clips (art data the host adds with AddClip) played as timed states;
+// a clip's events are sent by name (SendMessage) as its time passes theirs.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,11 +10,12 @@ namespace UnityEngine
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 
-	// Only its name, length and wrap mode: the host's art data.
+	// Only its name, length, wrap mode and events: the host's art data.
 	public class AnimationClip : Object
 	{
 		public float length;
 		public WrapMode wrapMode;
+		public List<AnimatorEvent> events = new List<AnimatorEvent>();
 	}
 
 	public class AnimationState
@@ -116,13 +118,17 @@ namespace UnityEngine
 			return wrapMode != WrapMode.Default ? wrapMode : WrapMode.Once;
 		}
 
-		// time += dt * speed; a clip that runs past its end (or below 0 backwards) stops, unless it loops or clamps forever.
+		// time += dt * speed, sending the events it passes; a clip that runs past its end (or below 0 backwards) stops,
+		// unless it loops or clamps forever.
 		internal void Advance(float dt)
 		{
 			foreach (AnimationState s in states.Where(x => x.enabled).ToList())
 			{
+				float before = s.time;
 				s.time += dt * s.speed;
 				WrapMode mode = ModeOf(s);
+				foreach (AnimatorEvent e in s.clip.events)
+					if (Animator.Passes(e.time, before, s.time, mode == WrapMode.Loop ? s.length : 0f)) gameObject.SendMessage(e.name);
 				if (mode == WrapMode.Loop || mode == WrapMode.PingPong)
 				{
 					if (s.length > 0f) s.time = Mathf.Repeat(s.time, s.length);

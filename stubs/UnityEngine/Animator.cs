@@ -156,7 +156,7 @@ namespace UnityEngine
 		}
 
 		// Whether the event time (repeating every length when looping) lies in [before, after).
-		static bool Passes(float at, float before, float after, float loopLength)
+		internal static bool Passes(float at, float before, float after, float loopLength)
 		{
 			if (loopLength <= 0f) return before <= at && at < after;
 			return Mathf.Ceil((after - at) / loopLength) > Mathf.Ceil((before - at) / loopLength);

@@ -61,9 +61,10 @@ namespace Tests
 		{
 			StartLevel(6, "tap Achievements");
 			var render = Find("Render");
-			float angle = render.transform.eulerAngles.y;
+			Quaternion before = render.transform.rotation;
 			Run("wait 0.5");
-			Assert.Equal(90f, (render.transform.eulerAngles.y - angle + 360) % 360, 1);
+			// A quarter turn about the leash's axis: the rotation between the two is 90 degrees.
+			Assert.Equal(90f, 2 * System.Math.Acos(Quaternion.Dot(before, render.transform.rotation)) * Mathf.Rad2Deg, 1);
 
 			Run("tap Terrier");
 			Assert.False(render.GetComponent<TerrierLeash>().rotating);

@@ -46,12 +46,6 @@ public class dfEventBinding
 
 public class dfMouseEventArgs
 {
-	public dfControl Source;
-
-	public dfMouseEventArgs(dfControl source)
-	{
-		Source = source;
-	}
 }
 
 public class dfControl : MonoBehaviour
@@ -99,7 +93,7 @@ public class dfControl : MonoBehaviour
 	{
 		if (!IsShown || !IsEnabled)
 			return;
-		var args = new dfMouseEventArgs(this);
+		var args = new dfMouseEventArgs();
 		Signal("OnMouseDown", args);
 		Raise("MouseDown", this, args);
 		Signal("OnClick", args);
@@ -205,11 +199,6 @@ public class dfTweenComponentBase : dfTweenPlayableBase
 		elapsed = 0;
 		IsPlaying = true;
 		Apply(0);
-	}
-
-	public void Stop()
-	{
-		IsPlaying = false;
 	}
 
 	void Update()

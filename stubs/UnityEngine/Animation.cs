@@ -1,6 +1,5 @@
 // Stand-in for the game engine (UnityEngine): legacy Animation - clips (art data the host adds with AddClip) played as timed states;
 // a clip's events are sent by name (SendMessage) as its time passes theirs.
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -8,7 +7,6 @@ namespace UnityEngine
 {
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 
 	// Only its name, length, wrap mode and events: the host's art data.
 	public class AnimationClip : Object
@@ -31,14 +29,8 @@ namespace UnityEngine
 		internal List<Transform> mixingTransforms = new List<Transform>();
 
 		public float length { get { return clip.length; } }
-		public float normalizedTime
-		{
-			get { return length > 0f ? time / length : 0f; }
-			set { time = value * length; }
-		}
 
 		public void AddMixingTransform(Transform mix) { mixingTransforms.Add(mix); }
-		public void AddMixingTransform(Transform mix, bool recursive) { mixingTransforms.Add(mix); }
 
 		internal AnimationState Copy()
 		{
@@ -48,7 +40,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Animation : Behaviour, IEnumerable
+	public class Animation : Behaviour
 	{
 		public AnimationClip clip;
 		public WrapMode wrapMode;
@@ -56,8 +48,6 @@ namespace UnityEngine
 		List<string> queued = new List<string>();
 
 		public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
-		public IEnumerator GetEnumerator() { return states.ToList().GetEnumerator(); }
-		public int GetClipCount() { return states.Count; }
 
 		public void AddClip(AnimationClip clip, string newName)
 		{
@@ -66,11 +56,8 @@ namespace UnityEngine
 			if (this.clip == null) this.clip = clip;
 		}
 
-		public bool isPlaying { get { return states.Any(s => s.enabled); } }
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
 
-		public bool Play() { return clip != null && Play(clip.name); }
-		public bool Play(PlayMode mode) { return clip != null && Play(clip.name, mode); }
 		public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }
 
 		// Stops the others (same layer or all) and plays the state from its current time.
@@ -88,28 +75,19 @@ namespace UnityEngine
 
 		// No blending here: the fade is immediate.
 		public void CrossFade(string name) { Play(name, PlayMode.StopSameLayer); }
-		public void CrossFade(string name, float fadeLength) { Play(name, PlayMode.StopSameLayer); }
-		public void CrossFade(string name, float fadeLength, PlayMode mode) { Play(name, mode); }
 
-		// Starts once nothing plays on the state's layer (at once with QueueMode.PlayNow or when idle).
-		public AnimationState PlayQueued(string name) { return PlayQueued(name, QueueMode.CompleteOthers); }
-		public AnimationState PlayQueued(string name, QueueMode queue)
+		// Starts once nothing plays on the state's layer (at once when idle).
+		public AnimationState PlayQueued(string name)
 		{
 			AnimationState state = this[name];
 			if (state == null) return null;
-			if (queue == QueueMode.PlayNow || !LayerPlaying(state.layer)) Play(name);
+			if (!LayerPlaying(state.layer)) Play(name);
 			else queued.Add(name);
 			return state;
 		}
 
 		bool LayerPlaying(int layer) { return states.Any(s => s.enabled && s.layer == layer); }
 
-		public void Stop()
-		{
-			foreach (AnimationState s in states) StopState(s);
-			queued.Clear();
-		}
-		public void Stop(string name) { AnimationState s = this[name]; if (s != null) StopState(s); }
 		static void StopState(AnimationState s) { s.enabled = false; s.time = 0f; }
 
 		WrapMode ModeOf(AnimationState s)

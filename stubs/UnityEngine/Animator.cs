@@ -66,10 +66,6 @@ namespace UnityEngine
 
 		public int nameHash { get { return Animator.StringToHash(layerName + "." + stateName); } }
 		public float length { get; internal set; }
-		public float normalizedTime { get; internal set; }
-		public bool loop { get; internal set; }
-
-		public bool IsName(string name) { return name == stateName || name == layerName + "." + stateName; }
 	}
 
 	public class Animator : Behaviour
@@ -94,8 +90,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int layerCount { get { return _controller == null ? 0 : _controller.layers.Count; } }
-
 		// A fixed hash (FNV-1a), the same in every run.
 		public static int StringToHash(string name)
 		{
@@ -113,8 +107,7 @@ namespace UnityEngine
 			AnimatorState s = current[layer];
 			return new AnimatorStateInfo
 			{
-				layerName = _controller.layers[layer].name, stateName = s.name, length = s.length, loop = s.loop,
-				normalizedTime = s.length > 0f ? times[layer] / s.length : 0f
+				layerName = _controller.layers[layer].name, stateName = s.name, length = s.length
 			};
 		}
 

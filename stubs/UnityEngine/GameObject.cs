@@ -10,16 +10,10 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 
 		public int layer;
-		public string tag = "Untagged";
 		public bool activeSelf { get; internal set; }
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object", true) { }
 		public GameObject(string name) : this(name, true) { }
-		public GameObject(string name, params Type[] components) : this(name, true)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 
 		internal GameObject(string name, bool active)
 		{

@@ -29,11 +29,10 @@ namespace UnityEngine
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		// Destroyed at the end of the frame (a GameObject with its children, or a single component).
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t)
+		public static void Destroy(Object obj)
 		{
 			if (IsNull(obj)) return;
-			Loop.pendingDestroy.Add(new Loop.PendingDestroy { obj = obj, at = Time.time + t });
+			Loop.pendingDestroy.Add(new Loop.PendingDestroy { obj = obj, at = Time.time });
 		}
 
 		public static Object Instantiate(Object original) { return Clone(original, null, null); }
@@ -80,7 +79,6 @@ namespace UnityEngine
 		{
 			var go = new GameObject(src.name + (parent == null ? "(Clone)" : ""), false);
 			go.layer = src.layer;
-			go.tag = src.tag;
 			map[src] = go;
 			map[src.transform] = go.transform;
 			go.transform.SetLocal(parent, src.transform.localPosition, src.transform.localRotation, src.transform.localScale);

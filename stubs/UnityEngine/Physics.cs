@@ -11,7 +11,6 @@ namespace UnityEngine
 		public bool useGravity = true;
 		public bool isKinematic;
 		public float drag;
-		public float mass = 1f;
 	}
 
 	public class Collider : Component
@@ -72,8 +71,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public static class Physics

@@ -46,11 +46,6 @@ namespace UnityEngine
 			get { Instance(); return _materials[0]; }
 			set { _materials[0] = value; instanced = true; }
 		}
-		public Material[] materials
-		{
-			get { Instance(); return (Material[])_materials.Clone(); }
-			set { _materials = (Material[])value.Clone(); instanced = true; }
-		}
 
 		void Instance()
 		{
@@ -107,7 +102,6 @@ namespace UnityEngine
 
 		public void Play() { playing = true; startedAt = Time.time; }
 		public void Stop() { playing = false; }
-		public void Emit(int count) { }
 	}
 
 	public class AudioClip : Object
@@ -120,7 +114,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool loop;
 		bool playing;
 		float startedAt;

@@ -35,46 +35,30 @@ namespace UnityEngine
 			set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
 		public Vector3 lossyScale
 		{
 			get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); }
 		}
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-
-		// Setting the parent keeps the world position, rotation and (roughly) scale, like SetParent(p, true).
+		// Setting the parent keeps the world position, rotation and (roughly) scale.
 		public Transform parent
 		{
 			get { return _parent; }
-			set { SetParent(value, true); }
-		}
-
-		public void SetParent(Transform p) { SetParent(p, true); }
-		public void SetParent(Transform p, bool worldPositionStays)
-		{
-			if (p == _parent) return;
-			bool wasActive = gameObject.activeInHierarchy;
-			Vector3 pos = position, scale = lossyScale;
-			Quaternion rot = rotation;
-			if (_parent != null) _parent.children.Remove(this);
-			_parent = p;
-			if (p != null) p.children.Add(this);
-			if (worldPositionStays)
+			set
 			{
+				if (value == _parent) return;
+				bool wasActive = gameObject.activeInHierarchy;
+				Vector3 pos = position, scale = lossyScale;
+				Quaternion rot = rotation;
+				if (_parent != null) _parent.children.Remove(this);
+				_parent = value;
+				if (value != null) value.children.Add(this);
 				position = pos;
 				rotation = rot;
-				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+				Vector3 ps = value == null ? Vector3.one : value.lossyScale;
 				localScale = new Vector3(scale.x / ps.x, scale.y / ps.y, scale.z / ps.z);
+				Loop.ActiveChanged(gameObject, wasActive);
 			}
-			Loop.ActiveChanged(gameObject, wasActive);
 		}
 
 		// Used by Instantiate: place a fresh copy without any conversion.
@@ -87,7 +71,6 @@ namespace UnityEngine
 			localScale = scale;
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
@@ -125,13 +108,6 @@ namespace UnityEngine
 		public void Rotate(Vector3 euler, Space space)
 		{
 			Quaternion q = Quaternion.Euler(euler);
-			if (space == Space.Self) localRotation = _localRotation * q;
-			else rotation = q * rotation;
-		}
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space space)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
 			if (space == Space.Self) localRotation = _localRotation * q;
 			else rotation = q * rotation;
 		}

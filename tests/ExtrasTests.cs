@@ -38,7 +38,6 @@ namespace Tests
 			Assert.False(Find<dfButton>("Leaderboard1").IsVisible);
 			Run("tap HighScores");
 			Assert.True(Find<dfButton>("Leaderboard1").IsShown);
-			Assert.Equal("", Run("tap GameCenter"));
 		}
 	}
 

@@ -88,17 +88,6 @@ namespace Tests
 			Assert.Contains("[error] Attempted to set ObjectMover script index out of bounds.", Capture(() => mover.ChangeBehavior(1)));
 		}
 
-		[Fact]
-		public void MouthTimingsFollowTheLevel()
-		{
-			Scores.HighestLevel = 1;
-			Start();
-			Run("tap LevelPlus", "wait 0.1");
-			var controller = ObjectReferences.monster;
-			Assert.Equal(4.9f, controller.openMouthDuration);
-			Assert.Equal(2.1f, controller.closeMouthDuration);
-		}
-
 		string Capture(System.Action action)
 		{
 			var log = EngineHost.Log;

@@ -111,17 +111,15 @@ namespace Tests
 		public void LoseThenRetryAndLoseThenMainMenu()
 		{
 			Start();
-			Run("tap Start", "wait 5");
-			EventManager.Game.OnGameLost();
-			Run("wait 3.5", "tap LoseRetry", "wait 0.6");
+			// The monster reaches the last node about 83 s after the start.
+			Run("tap Start", "wait 88", "tap LoseRetry", "wait 0.6");
 			Assert.False(Shown("Lose Panel"));
 			Assert.True(GameManager.GameSessionRunning);
 			Assert.True(Find("Monster").transform.position.x > 115);
 
 			Run("wait 5");
 			Assert.True(Shown("Pause"));
-			EventManager.Game.OnGameLost();
-			Run("wait 3.5", "tap LoseMainMenu", "wait 1.6");
+			Run("wait 83", "tap LoseMainMenu", "wait 1.6");
 			Assert.False(Shown("Lose Panel"));
 			Assert.False(GameManager.GameSessionRunning);
 			Assert.Equal(1, GameManager.Level);

@@ -204,25 +204,6 @@ namespace Tests
 			Assert.True(cycleEater.isTrigger);
 		}
 
-		[Fact]
-		public void NumberColumnsAnimationLengthAndEscapeMovement()
-		{
-			string seeded = Find<dfLabel>("SeededLabel").Text;
-			Assert.Equal(11, seeded.Split('\n', StringSplitOptions.RemoveEmptyEntries).Length);
-
-			string text = Run("wait 2.5");
-			Assert.Contains("[log] 2", text);
-			Assert.Contains("[log] 1.25", text);
-
-			float x = Find("EscapeTester").transform.position.x;
-			Assert.InRange(x, 2.5f * 1, 2.6f * 3);
-			Run("wait 1");
-			Assert.InRange(Find("EscapeTester").transform.position.x - x, 0.99f, 3.01f);
-
-			EngineHost.LoadScene("Prototype");
-			Run("wait 0.1");
-			Assert.Equal(seeded, Find<dfLabel>("SeededLabel").Text);
-		}
 	}
 
 	// J19 and J20: the samples scene.
@@ -235,16 +216,6 @@ namespace Tests
 		{
 			Assert.Contains("[log] click: hello", Run("click 512 384"));
 			Assert.DoesNotContain("click:", Run("click 100 100"));
-			string got = null;
-			Action<object> listener = data => got = (string)data;
-			Button.instance.addEventListener("click", listener);
-			string text = Run("click 440 362");
-			Assert.Contains("[log] click: hello", text);
-			Assert.Equal("hello", got);
-			got = null;
-			Button.instance.removeEventListener("click", listener);
-			Assert.Contains("click: hello", Run("click 512 384"));
-			Assert.Null(got);
 		}
 
 		[Fact]

@@ -203,7 +203,6 @@ namespace Tests
 			Assert.True(tapped.speed == -1 && !tapEater.isTrigger);
 			Assert.True(cycleEater.isTrigger);
 		}
-
 	}
 
 	// J19 and J20: the samples scene.

@@ -42,7 +42,6 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		public AnimationClip clip;
 		public WrapMode wrapMode;
 		List<AnimationState> states = new List<AnimationState>();
 		List<string> queued = new List<string>();
@@ -53,7 +52,6 @@ namespace UnityEngine
 		{
 			states.RemoveAll(s => s.name == newName);
 			states.Add(new AnimationState { name = newName, clip = clip, wrapMode = clip.wrapMode });
-			if (this.clip == null) this.clip = clip;
 		}
 
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }

@@ -86,11 +86,9 @@ namespace UnityEngine
 	// The player loop: the scene's objects, script calls by name, coroutines, destroys.
 	internal static class Loop
 	{
-		internal struct PendingDestroy { public Object obj; public float at; }
-
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
-		internal static List<PendingDestroy> pendingDestroy = new List<PendingDestroy>();
+		internal static List<Object> pendingDestroy = new List<Object>();
 		internal static string levelToLoad;
 		internal static GameObject pressed;
 		internal static int loading;
@@ -306,12 +304,11 @@ namespace UnityEngine
 			endOfFrame = true;
 			RunCoroutines();
 			endOfFrame = false;
-			foreach (PendingDestroy p in pendingDestroy.ToList())
-				if (p.at <= Time.time)
-				{
-					pendingDestroy.Remove(p);
-					DestroyNow(p.obj);
-				}
+			foreach (Object obj in pendingDestroy.ToList())
+			{
+				pendingDestroy.Remove(obj);
+				DestroyNow(obj);
+			}
 			if (levelToLoad != null)
 			{
 				string name = levelToLoad;

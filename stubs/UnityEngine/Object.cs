@@ -32,7 +32,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj)
 		{
 			if (IsNull(obj)) return;
-			Loop.pendingDestroy.Add(new Loop.PendingDestroy { obj = obj, at = Time.time });
+			Loop.pendingDestroy.Add(obj);
 		}
 
 		public static Object Instantiate(Object original) { return Clone(original, null, null); }

@@ -35,29 +35,27 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		Material[] _materials = new Material[1];
+		Material _material;
 		bool instanced;
 
-		public Material sharedMaterial { get { return _materials[0]; } set { _materials[0] = value; instanced = false; } }
+		public Material sharedMaterial { get { return _material; } set { _material = value; instanced = false; } }
 
 		// Reading material gives this renderer its own copy (once), as the engine does.
 		public Material material
 		{
-			get { Instance(); return _materials[0]; }
-			set { _materials[0] = value; instanced = true; }
+			get { Instance(); return _material; }
+			set { _material = value; instanced = true; }
 		}
 
 		void Instance()
 		{
 			if (instanced) return;
 			instanced = true;
-			for (int i = 0; i < _materials.Length; i++)
-				if (_materials[i] != null) _materials[i] = new Material(_materials[i]) { name = _materials[i].name + " (Instance)" };
+			if (_material != null) _material = new Material(_material) { name = _material.name + " (Instance)" };
 		}
 
 		internal override void OnCloned()
 		{
-			_materials = (Material[])_materials.Clone();
 			instanced = false;
 		}
 	}

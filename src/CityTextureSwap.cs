@@ -22,9 +22,10 @@ namespace Goon
         void OnLevelChanged()
         {
             int levelModulus = (GameManager.Level - 1) % 3;
-            // Only the normal texture is swapped. Level 5 gives (5-1)%3 = 1. Both texture arrays
+            // Both materials take the level's texture. Level 5 gives (5-1)%3 = 1. Both texture arrays
             // need three entries.
             matNormal.mainTexture = texNormal[levelModulus];
+            matDestroyed.mainTexture = texDestroyed[levelModulus];
         }
     }
 }

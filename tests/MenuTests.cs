@@ -200,6 +200,7 @@ namespace Tests
 			Assert.Equal(new Color(0.6f, 0.4f, 0.3f), RenderSettings.ambientLight);
 			Assert.Equal(new Color(1f, 0.6f, 0.3f), Find<MeshRenderer>("Sky").sharedMaterial.GetColor("_Color"));
 			Assert.Equal("City Dusk", Find<MeshRenderer>("Building 1").sharedMaterial.mainTexture.name);
+			Assert.Equal("Ruins Dusk", ((Material)Kit.Get(Find<CityTextureSwap>("City"), "matDestroyed")).mainTexture.name);
 			Assert.Equal(ObjectReferences.CurrentLevelData.buildingIndices.OrderBy(i => i),
 				Enumerable.Range(0, 6).Where(i => Shown2("Building " + i)));
 

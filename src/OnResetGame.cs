@@ -13,9 +13,14 @@ namespace Goon
 		
 		/// register events
 		void Awake() {
-			// Subscribed in Awake and never removed, so a disabled object can still be reactivated
-			// on reset.
+			// Subscribed in Awake and removed in OnDestroy, so a disabled object can still be
+			// reactivated on reset.
 			EventManager.Game.OnGameReset += OnGameReset;
+		}
+		
+		/// unregister events
+		void OnDestroy() {
+			EventManager.Game.OnGameReset -= OnGameReset;
 		}
 		
 	#endregion

@@ -58,6 +58,10 @@ namespace Tests
 			Assert.False(Shown("Pause"));
 			Run("wait 5");
 			Assert.True(Shown("Pause"));
+
+			// A reloaded scene leaves no reset handler on the old scene's objects.
+			Run("scene Main Menu");
+			Assert.DoesNotContain(EventManager.Game.OnGameReset.GetInvocationList(), d => d.Target is OnResetGame r && !r);
 		}
 
 		[Fact]

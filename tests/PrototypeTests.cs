@@ -202,6 +202,10 @@ namespace Tests
 			Assert.Equal(1, looping.speed);
 			Assert.True(tapped.speed == -1 && !tapEater.isTrigger);
 			Assert.True(cycleEater.isTrigger);
+
+			// A second tap while the mouth is open keeps it open for its own period.
+			Run("tap TapMonster", "wait 3", "tap TapMonster", "wait 2.5");
+			Assert.True(tapped.speed == 1 && tapEater.isTrigger);
 		}
 	}
 

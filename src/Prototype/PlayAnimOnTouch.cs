@@ -51,6 +51,9 @@ namespace Goon.Prototype
 		{
 			Debug.Log("OnTap");
 			
+			// A new tap replaces the earlier close (and the cycle, which the close starts again).
+			StopAllCoroutines();
+			
 			animation["MouthOpen"].speed = 1;
 			animation["MouthOpen"].time = 0;
 			animation.CrossFade("MouthOpen");
@@ -59,7 +62,6 @@ namespace Goon.Prototype
 			// into it then and bounce off otherwise.
 			sheepEater.isTrigger = true;
 			
-			// Each tap starts its own close coroutine, so quick taps stack several closes.
 			StartCoroutine(closeMouth());
 		}
 		

@@ -60,12 +60,12 @@ namespace Goon {
 		private void RunOrWalk() {
 			if (scaredNow) {
 				// The IsPlaying check keeps each speed change from restarting the loop.
-				if (!animation.IsPlaying(Clips.run))
-					animation.Play(Clips.run, PlayMode.StopSameLayer);
+				if (!peopleAnim.IsPlaying(Clips.run))
+					peopleAnim.Play(Clips.run, PlayMode.StopSameLayer);
 			}//if
 			else {
-				if (!animation.IsPlaying(Clips.walk))
-					animation.Play(Clips.walk, PlayMode.StopSameLayer);
+				if (!peopleAnim.IsPlaying(Clips.walk))
+					peopleAnim.Play(Clips.walk, PlayMode.StopSameLayer);
 			}//else
 		}//RunOrWalk
 
@@ -73,22 +73,22 @@ namespace Goon {
 			// The int range leaves out 2, so each clip has even odds.
 			int flingIndex = Random.Range(0, 2);
 			if (flingIndex == 0)
-				animation.Play(Clips.fling1, PlayMode.StopSameLayer);
+				peopleAnim.Play(Clips.fling1, PlayMode.StopSameLayer);
 			else
-				animation.Play(Clips.fling2, PlayMode.StopSameLayer);
+				peopleAnim.Play(Clips.fling2, PlayMode.StopSameLayer);
 		}//OnThrown
 
 		private void OnLanded() {
 			// Stops a running Shock so its closing Run clip can't replace the landing clip.
 			this.StopAllCoroutines();
 
-			animation.Play(Clips.run, PlayMode.StopSameLayer);
+			peopleAnim.Play(Clips.run, PlayMode.StopSameLayer);
 		}//OnLanded
 
 		private void OnHitWater() {
 			this.StopAllCoroutines();
 
-			animation.Play(Clips.swim, PlayMode.StopSameLayer);
+			peopleAnim.Play(Clips.swim, PlayMode.StopSameLayer);
 		}//OnHitWater
 
 		public IEnumerator Shock() {
@@ -96,11 +96,11 @@ namespace Goon {
 
 			// A yaw of -90° turns forward (+z) toward -x.
 			animTransform.rotation = Quaternion.AngleAxis(-90f, Vector3.up);
-			animation.Play(Clips.shocked, PlayMode.StopSameLayer);
+			peopleAnim.Play(Clips.shocked, PlayMode.StopSameLayer);
 			// WaitForSeconds uses scaled time, so the Shocked length stretches with
 			// Time.timeScale.
-			yield return new WaitForSeconds(animation[Clips.shocked].length);
-			animation.Play(Clips.run, PlayMode.StopSameLayer);
+			yield return new WaitForSeconds(peopleAnim[Clips.shocked].length);
+			peopleAnim.Play(Clips.run, PlayMode.StopSameLayer);
 		}
 	}
 }

@@ -61,12 +61,12 @@ namespace Goon {
 
 		private void PlayLoco() {
 			if (scaredNow) {
-				if (!animation.IsPlaying(Clips.run))
-					animation.Play(Clips.run, PlayMode.StopSameLayer);
+				if (!sheepAnim.IsPlaying(Clips.run))
+					sheepAnim.Play(Clips.run, PlayMode.StopSameLayer);
 			}
 			else {
-				if (!animation.IsPlaying(Clips.walk))
-					animation.Play(Clips.walk, PlayMode.StopSameLayer);
+				if (!sheepAnim.IsPlaying(Clips.walk))
+					sheepAnim.Play(Clips.walk, PlayMode.StopSameLayer);
 			}
 		}//PlayLoco
 
@@ -74,20 +74,20 @@ namespace Goon {
 			int flingIndex = Random.Range(0, 2);
 			// The int range leaves out 2, so up and down have even odds.
 			if (flingIndex == 0)
-				animation.Play(Clips.flingUp, PlayMode.StopSameLayer);
+				sheepAnim.Play(Clips.flingUp, PlayMode.StopSameLayer);
 			else
-				animation.Play(Clips.flingDown, PlayMode.StopSameLayer);
+				sheepAnim.Play(Clips.flingDown, PlayMode.StopSameLayer);
 		}
 
 		private void OnLanded() {
 			this.StopAllCoroutines();
 			// Landing shows the grounded clip. Walk or run is picked again only by PlayLoco.
-			animation.Play(Clips.grounded, PlayMode.StopSameLayer);
+			sheepAnim.Play(Clips.grounded, PlayMode.StopSameLayer);
 		}
 
 		private void OnHitWater() {
 			this.StopAllCoroutines();
-			animation.Play(Clips.swim, PlayMode.StopSameLayer);
+			sheepAnim.Play(Clips.swim, PlayMode.StopSameLayer);
 		}
 
 		private void OnHitMonster() { hitMonster = true; }

@@ -92,9 +92,9 @@ namespace Goon
             if (queue == null)
             {
                 queue = new PrefabQueue();
-                // The new instance keeps the prefab's name, so Remove can find its group again.
+                // The new instance is named by its type, so Remove can find its group again.
                 var instance = (GameObject)GameObject.Instantiate(prefabToClone, position, new Quaternion());
-                instance.name = prefabToClone.name;
+                instance.name = type;
                 queue.PrefabType = type;
                 queue.Prefab = instance;
 

@@ -9,8 +9,8 @@ namespace Goon
 
 		private static EventTester instance = null;
 		/// <summary>
-		/// Looks up the "Event Tester" GameObject on first access and adds the component to it if
-		/// it has none.
+		/// Looks up the "Event Tester" GameObject on first access (making one if the scene has none)
+		/// and adds the component to it if it has none.
 		/// </summary>
 		public static EventTester Instance
 		{
@@ -20,10 +20,11 @@ namespace Goon
 				{
 					GameObject go = GameObject.Find(INSTANCE_NAME);
 					if (go == null)
+					{
 						Debug.Log(string.Format("No \"Event Tester\" GameObject found in scene."));
+						go = new GameObject(INSTANCE_NAME);
+					}
 					
-					// If the GameObject is missing, only a log is written and go is still
-					// dereferenced here.
 					instance = go.GetComponent<EventTester>();
 					if (instance == null)
 					{

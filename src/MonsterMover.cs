@@ -27,7 +27,7 @@ namespace Goon
 				this.OnChangeDirection(movement);
 			
 				// Waits each frame until the monster passes the target on x. The target is taken
-				// as lying to the right, and movement itself happens elsewhere.
+				// as lying to the left (-x), the way the path runs, and movement itself happens elsewhere.
 				while(target.x < transform.position.x) {
 					yield return null;
 				}

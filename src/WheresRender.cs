@@ -28,6 +28,8 @@ namespace Goon
 		
 		private void OnRenderTriggered() {
 			rendersLeash.rotating = false;
+			// A repeated tap replaces the earlier wait, so the terrier leaves after the last clip.
+			StopAllCoroutines();
 			
 			// Rewinds the clip so a repeated tap plays it again from the start.
 			animation[clipName].time = 0f;

@@ -39,8 +39,6 @@ namespace Goon
         {
             float timer = 0f;
             long destinationScore = 0;
-            // destinationScore stays 0 for any score type other than TIME or INGAME, so the label
-            // counts nothing and shows 0.
             if (scoreType.Equals(ScoreKeeper.ScoreTypes.TIME))
             {
                 destinationScore = ScoreKeeper.TimeScore;
@@ -48,6 +46,10 @@ namespace Goon
             else if (scoreType.Equals(ScoreKeeper.ScoreTypes.INGAME))
             {
                 destinationScore = ScoreKeeper.InGameScore;
+            }
+            else if (scoreType.Equals(ScoreKeeper.ScoreTypes.FINAL))
+            {
+                destinationScore = ScoreKeeper.FinalScore;
             }
 
             while(timer < incrementTimeInSeconds)

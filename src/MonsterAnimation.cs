@@ -94,6 +94,9 @@ namespace Goon
         {
             EventManager.Game.OnGameLost -= OnGameLose;
             EventManager.Game.OnGameWon -= OnGameWin;
+            // The end coroutine stops with the object, so its handler is taken off here.
+            OnEndFinished -= OnEndLose;
+            OnEndFinished -= OnEndWin;
         }
 
         #region head animation
@@ -129,9 +132,10 @@ namespace Goon
         public IEnumerator Roar()
         {
             animator.SetTrigger(Triggers.stop);
-            // The state info is read in the same frame as the trigger, so it is probably still the
-            // old state's length.
             animator.SetTrigger(Triggers.roar);
+            // The state info is read a frame after the trigger, once the Animator has taken it, so
+            // the length is the roar's.
+            yield return null;
             AnimatorStateInfo state = animator.GetCurrentAnimatorStateInfo(((int)Layers.Upper));
 
             float t = 0.0f;

@@ -67,6 +67,9 @@ public class MonsterController : GoonBehaviour
 			MonsterAnimation.OnEmergenceFinished -= OnEmergenceFinished;
 			mover.OnSpeedChanged -= OnMoverSpeedChanged;
 			EventManager.Game.OnPeopleEaten -= StartRage;
+			// Disabling stops the rage coroutines, so their count and flag are cleared here.
+			raging = false;
+			rageCount = 0;
 			SetMonsterBaseSpeed();
 		}
 

@@ -20,7 +20,8 @@ namespace Goon
         void OnEnable()
         {
             // The count is reset here because coroutines stop when the object is disabled, and
-            // their decrements would otherwise be lost.
+            // their decrements and the position restore would otherwise be lost.
+            if (shakeCount > 0) transform.localPosition = new Vector3(0,0,0);
             shakeCount = 0;
 
             EventManager.Screen.OnScreenShake += ScreenShake;

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>J13: achievements sign in, then show; leaderboards show when signed in.</summary>
+	/// <summary>Achievements sign in, then show; leaderboards show when signed in.</summary>
 	public class ExtrasGameServices : Play
 	{
 		[Fact]
@@ -41,7 +41,7 @@ namespace Tests
 		}
 	}
 
-	/// <summary>J14: the terrier of its level spins until tapped, then plays its clip and grants the achievement.</summary>
+	/// <summary>The terrier of its level spins until tapped, then plays its clip and grants the achievement.</summary>
 	public class ExtrasWheresRender : Play
 	{
 		void StartLevel(int level, string before = "")
@@ -94,7 +94,7 @@ namespace Tests
 		}
 	}
 
-	/// <summary>J15: fire flicker, swaying waves and clouds, a clip frozen at its start, self-destruction.</summary>
+	/// <summary>Fire flicker, swaying waves and clouds, a clip frozen at its start, self-destruction.</summary>
 	public class ExtrasScenery : Play
 	{
 		[Fact]
@@ -128,7 +128,7 @@ namespace Tests
 		}
 	}
 
-	/// <summary>J15: the fire of the market's ruins flickers.</summary>
+	/// <summary>The fire of the market's ruins flickers.</summary>
 	public class ExtrasFire : Play
 	{
 		[Fact]
@@ -154,7 +154,7 @@ namespace Tests
 		}
 	}
 
-	/// <summary>J16: reset all data, raise the highest level cleared, the event tester fires once.</summary>
+	/// <summary>Reset all data, raise the highest level cleared, the event tester fires once.</summary>
 	public class ExtrasDebugTools : Play
 	{
 		[Fact]

@@ -14,7 +14,7 @@ namespace Tests
 		}
 	}
 
-	// J1: the start control begins the game; the monster emerges; the intro ends; the in-game UI shows.
+	// The start control begins the game; the monster emerges; the intro ends; the in-game UI shows.
 	public class GameplayStart : Play
 	{
 		[Fact]
@@ -45,7 +45,7 @@ namespace Tests
 		}
 	}
 
-	// J2: the walk along the path, its speed, the mouth timings, stomps and wrecked scenery.
+	// The walk along the path, its speed, the mouth timings, stomps and wrecked scenery.
 	public class GameplayWalk : Play
 	{
 		[Fact]
@@ -98,7 +98,7 @@ namespace Tests
 		}
 	}
 
-	// J3: idle spawners scatter units per level; escape spawners send runaways down their paths; units get scared.
+	// Idle spawners scatter units per level; escape spawners send runaways down their paths; units get scared.
 	public class GameplaySheeple : Play
 	{
 		[Fact]
@@ -151,7 +151,7 @@ namespace Tests
 		}
 	}
 
-	// J4: a swipe throws a unit; landing, water, the black sheep's return and the crush under the feet.
+	// A swipe throws a unit; landing, water, the black sheep's return and the crush under the feet.
 	public class GameplayFling : Play
 	{
 		[Fact]

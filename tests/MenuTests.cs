@@ -35,7 +35,7 @@ namespace Tests
 		}
 	}
 
-	/// <summary>J8: after a game, retry, next level, main menu and continue; everything resets.</summary>
+	/// <summary>After a game, retry, next level, main menu and continue; everything resets.</summary>
 	public class MenuAfterGame : MenuPlay
 	{
 		[Fact]
@@ -150,7 +150,7 @@ namespace Tests
 		}
 	}
 
-	/// <summary>J9: pause stops game time and hides the floating texts; resume brings both back.</summary>
+	/// <summary>Pause stops game time and hides the floating texts; resume brings both back.</summary>
 	public class MenuPause : MenuPlay
 	{
 		[Fact]
@@ -182,7 +182,7 @@ namespace Tests
 		}
 	}
 
-	/// <summary>J10: level and track selection on the main menu, and the scene themed after the level.</summary>
+	/// <summary>Level and track selection on the main menu, and the scene themed after the level.</summary>
 	public class MenuLevelSelect : MenuPlay
 	{
 		[Fact]
@@ -239,7 +239,7 @@ namespace Tests
 		}
 	}
 
-	/// <summary>J11: the high scores show score and stars per level, up to the highest level cleared.</summary>
+	/// <summary>The high scores show score and stars per level, up to the highest level cleared.</summary>
 	public class MenuHighScores : MenuPlay
 	{
 		[Fact]
@@ -265,7 +265,7 @@ namespace Tests
 		}
 	}
 
-	/// <summary>J12: music and effects toggles, kept across runs; the end music quietens.</summary>
+	/// <summary>Music and effects toggles, kept across runs; the end music quietens.</summary>
 	public class MenuSound : MenuPlay
 	{
 		[Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J17: the prototype game, with the scene's default mover.
+	// The prototype game, with the scene's default mover.
 	public class PrototypeGameTests : Play
 	{
 		public PrototypeGameTests() { Start("Prototype"); }
@@ -95,7 +95,7 @@ namespace Tests
 		}
 	}
 
-	// J17: the accelerating and the stunnable movers.
+	// The accelerating and the stunnable movers.
 	public class PrototypeMoverTests : Play, IDisposable
 	{
 		public new void Dispose()
@@ -138,7 +138,7 @@ namespace Tests
 
 namespace Tests
 {
-	// J18: the prototype's tuning controls and test scripts.
+	// The prototype's tuning controls and test scripts.
 	public class PrototypeTuningTests : Play
 	{
 		public PrototypeTuningTests()
@@ -209,7 +209,7 @@ namespace Tests
 		}
 	}
 
-	// J19 and J20: the samples scene.
+	// The samples scene.
 	public class PrototypeSamplesTests : Play
 	{
 		public PrototypeSamplesTests() { Start("Samples"); }

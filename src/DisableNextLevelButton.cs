@@ -10,7 +10,7 @@ namespace Goon
 		public void DisableIfFinalLevel()
 		{
 			// At level 32 or above there is no next level, so the button is hidden.
-			if (GameManager.Level >= 32)
+			if (GameManager.Level >= GameManager.LAST_LEVEL)
 			{
 				if (control.IsEnabled)
 				{

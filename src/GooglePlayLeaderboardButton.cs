@@ -6,7 +6,7 @@ namespace Goon
   {
     [InitComponent]
     private dfControl control = null;
-    [Range(1, 32)]
+    [Range(1, GameManager.LAST_LEVEL)]
     public int level = 1;
     
     private void OnEnable()

@@ -28,7 +28,7 @@ namespace Goon
 			{
 				// The plus button dims at the first locked level, one past HighestLevel, or at 32,
 				// the last level.
-				control.Opacity = (GameManager.Level == Scores.HighestLevel + 1 || GameManager.Level == 32 ) ? opacity : 1.0f;
+				control.Opacity = (GameManager.Level == Scores.HighestLevel + 1 || GameManager.Level == GameManager.LAST_LEVEL ) ? opacity : 1.0f;
 			}
 		}
 	}

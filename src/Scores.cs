@@ -5,7 +5,6 @@ namespace Goon
 {
 	public static class Scores
 	{
-		const int LEVEL_COUNT = 32;
 		const string HIGHEST_LEVEL_KEY = "HighestLevel";
 
 		public static long GetScore(int level)
@@ -55,7 +54,7 @@ namespace Goon
 
 		public static void ResetAll()
 		{
-			for (int level = 1; level <= LEVEL_COUNT; ++level) {
+			for (int level = 1; level <= GameManager.LAST_LEVEL; ++level) {
 				PlayerPrefs.DeleteKey("Score" + level);
 				PlayerPrefs.DeleteKey("Stars" + level);
 				PlayerPrefs.DeleteKey("Completed" + level);

@@ -15,7 +15,7 @@ namespace Goon
         public void SetLevelOnMainMenu()
         {
             // Caps the level at 32. Calling this at 32 leaves it unchanged.
-            if(GameManager.Level < 32)
+            if(GameManager.Level < GameManager.LAST_LEVEL)
             {
                 GameManager.Level += 1;
             }

@@ -49,7 +49,7 @@ namespace Goon
 
             // With 3 fed out of 10 required, the curves are sampled at 0.3.
             // SheepRequiredForVictory must not be zero.
-            float percentFull = (float)GameManager.SheepFed / (float)GameManager.SheepRequiredForVictory;
+            float percentFull = (float)GameManager.SheepFed / GameManager.SheepRequiredForVictory;
 
             float endSkinny = skinny.Evaluate(percentFull) * curveScale;
             float endFat = fat.Evaluate(percentFull) * curveScale;

@@ -27,7 +27,7 @@ namespace Goon
         {
             // With 5 fed out of 10 and the default sizes, the radius becomes 11.5. Lerp clamps
             // progress to 1 once the count passes the requirement.
-            float percentFull = (float)GameManager.SheepFed / (float)GameManager.SheepRequiredForVictory;
+            float percentFull = (float)GameManager.SheepFed / GameManager.SheepRequiredForVictory;
             bellyCollider.radius = Mathf.Lerp(bellyMinSize, bellyMaxSize, percentFull);
             transform.localPosition = Vector3.Lerp(startPosition, endPosition, percentFull);
         }

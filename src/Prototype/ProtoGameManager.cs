@@ -75,7 +75,7 @@ namespace Goon.Prototype
 		{
 			// A sheepFeedGoal of zero makes this float division give infinity or NaN instead of
 			// throwing.
-			monsterPercentToFull = (float)sheepFed / (float)sheepFeedGoal;
+			monsterPercentToFull = (float)sheepFed / sheepFeedGoal;
 
 			if (!isGameOver)
 			{

@@ -104,7 +104,7 @@ namespace Goon
         public IEnumerator OpenMouth()
         {
             animator.SetTrigger(Triggers.open);
-            AnimatorStateInfo state = animator.GetCurrentAnimatorStateInfo(((int)Layers.Head));
+            AnimatorStateInfo state = animator.GetCurrentAnimatorStateInfo((int)Layers.Head);
             float t = 0.0f;
             // The wait is a fixed one second of game time. The state info read above does not
             // affect it.
@@ -118,7 +118,7 @@ namespace Goon
         public IEnumerator CloseMouth()
         {
             animator.SetTrigger(Triggers.close);
-            AnimatorStateInfo state = animator.GetCurrentAnimatorStateInfo(((int)Layers.Head));
+            AnimatorStateInfo state = animator.GetCurrentAnimatorStateInfo((int)Layers.Head);
             float length = state.length * closeMouthClosedScalar;
             float t = 0.0f;
             // The wait is a fixed 1.2 seconds. The computed length is not used.
@@ -136,7 +136,7 @@ namespace Goon
             // The state info is read a frame after the trigger, once the Animator has taken it, so
             // the length is the roar's.
             yield return null;
-            AnimatorStateInfo state = animator.GetCurrentAnimatorStateInfo(((int)Layers.Upper));
+            AnimatorStateInfo state = animator.GetCurrentAnimatorStateInfo((int)Layers.Upper);
 
             float t = 0.0f;
             while (t <= state.length)
@@ -155,7 +155,7 @@ namespace Goon
             
             // This polls every frame until the Base layer is in Walk. If the state is renamed, the
             // event never fires.
-            while (animator.GetCurrentAnimatorStateInfo(((int)Layers.Base)).nameHash != hash)
+            while (animator.GetCurrentAnimatorStateInfo((int)Layers.Base).nameHash != hash)
             {
                 yield return null;
             }
@@ -172,11 +172,11 @@ namespace Goon
 
             // It waits for either end state, then lets that state's full length play before
             // signalling.
-            while (animator.GetCurrentAnimatorStateInfo(((int)Layers.Base)).nameHash != winHash && animator.GetCurrentAnimatorStateInfo(((int)Layers.Base)).nameHash != loseHash)
+            while (animator.GetCurrentAnimatorStateInfo((int)Layers.Base).nameHash != winHash && animator.GetCurrentAnimatorStateInfo((int)Layers.Base).nameHash != loseHash)
             {
                 yield return null;
             }
-            float time = animator.GetCurrentAnimatorStateInfo(((int)Layers.Base)).length;
+            float time = animator.GetCurrentAnimatorStateInfo((int)Layers.Base).length;
             while (time > 0)
             {
                 yield return null;

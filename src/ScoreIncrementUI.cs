@@ -57,7 +57,7 @@ namespace Goon
                 // Mathf.Lerp works in float and clamps t to 0..1. Example: 2 seconds to 1000 at
                 // timer 0.5 shows 250. The timer advances after the write, so the first frame
                 // shows 0.
-                labelToIncrement.Text = Mathf.FloorToInt(Mathf.Lerp(0f, destinationScore, (timer/incrementTimeInSeconds))).ToString();
+                labelToIncrement.Text = Mathf.FloorToInt(Mathf.Lerp(0f, destinationScore, timer/incrementTimeInSeconds)).ToString();
                 timer += TimeManager.DeltaTime(TimeManager.TimeResource.DEFAULT);
                 yield return null;
             }

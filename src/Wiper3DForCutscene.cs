@@ -102,8 +102,8 @@ namespace Goon
                 // The timer grows before the lerp, so the last step can pass the duration.
                 // Vector3.Lerp clamps t to 1, so the wipers stop exactly on their end targets.
                 timer += TimeManager.DeltaTime(TimeManager.TimeResource.DEFAULT);
-                topWiper.transform.position = Vector3.Lerp(topStartTarget.position, topEndTarget.position, timer/(wiperTimeInSeconds));
-                bottomWiper.transform.position = Vector3.Lerp(bottomStartTarget.position, bottomEndTarget.position, timer / (wiperTimeInSeconds));
+                topWiper.transform.position = Vector3.Lerp(topStartTarget.position, topEndTarget.position, timer/wiperTimeInSeconds);
+                bottomWiper.transform.position = Vector3.Lerp(bottomStartTarget.position, bottomEndTarget.position, timer / wiperTimeInSeconds);
                 yield return null;
             }
 

@@ -173,7 +173,7 @@ namespace Goon
 		{
 			if (GameManager.Level == BRONZE_STARS) {
 				// Clearing level 16 marks levels 17 through 32 as completed.
-				for (int copyLevel = 17; copyLevel <= SILVER_STARS; ++copyLevel) {
+				for (int copyLevel = 17; copyLevel <= GameManager.LAST_LEVEL; ++copyLevel) {
 					Scores.SetCompleted(copyLevel, true);
 				}
 			}

@@ -22,7 +22,7 @@ namespace Goon
 
 		static string[] LeaderboardIDs()
 		{
-			var ids = new string[33];
+			var ids = new string[GameManager.LAST_LEVEL + 1];
 			for (int level = 1; level < ids.Length; ++level) {
 				ids[level] = LEADERBOARD_ID_PREFIX + level;
 			}
